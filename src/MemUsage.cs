@@ -308,7 +308,7 @@ namespace MemUsage
 					
 					// WaitForExit blocks the message loop, so the window does not repaint until
 					// the child exits; the cursor is reset only after that.
-					Form.ActiveForm.Cursor = Cursors.WaitCursor;
+					this.Cursor = Cursors.WaitCursor;
 					myProc.Start();
 					myProc.WaitForExit();
 					this.Cursor = Cursors.Default;
