@@ -268,6 +268,7 @@ namespace MemUsage
 					_res = op.ShowDialog();
 					_fileName = op.FileName;
 				}
+				op.Dispose();
 
 				if (_res == DialogResult.OK)
 				{
@@ -311,6 +312,7 @@ namespace MemUsage
 					this.Cursor = Cursors.WaitCursor;
 					myProc.Start();
 					myProc.WaitForExit();
+					myProc.Dispose();
 					this.Cursor = Cursors.Default;
 					try
 					{
@@ -334,7 +336,8 @@ namespace MemUsage
 			catch(Exception ex)
 			{
 				// The outer catch covers failures before or while starting the process, such as a
-				// file that cannot be run.
+				// file that cannot be run, so the cursor is reset here too.
+				this.Cursor = Cursors.Default;
 				LogDisplay.Clear();
 				LogDisplay.Text = "Exception thrown: " + ex.ToString();
 			}
@@ -379,6 +382,7 @@ namespace MemUsage
 
 				LogFilePath = op.LogFilePath.Text;
 			}
+			op.Dispose();
 		}
 
 		private void About_Click(object sender, System.EventArgs e)
@@ -386,6 +390,7 @@ namespace MemUsage
 			// Shown modally, so the main window stays inactive until the box is closed.
 			About abox = new About();
 			abox.ShowDialog();
+			abox.Dispose();
 		}
 	}
 }

@@ -244,6 +244,7 @@ namespace MemUsage
 			// On cancel the box keeps its previous path.
 			if (op.ShowDialog() == DialogResult.OK)
 				LogFilePath.Text = op.FileName;
+			op.Dispose();
 		}
 
 	}
