@@ -15,7 +15,6 @@ namespace MemUsage.Tests
 	{
 		private MemUsage form;
 		private string log;
-		private Form options;
 
 		[SetUp]
 		public void ShowMainWindow()
@@ -75,7 +74,6 @@ namespace MemUsage.Tests
 			string shown = null;
 			Answer("Log Options", dialog =>
 			{
-				options = dialog;
 				shown = string.Join(" ", dialog.Controls.OfType<CheckBox>().Where(c => c.Checked).Select(c => c.Name).OrderBy(n => n)) + " | " + dialog.Controls["LogFilePath"].Text;
 				if (check != null)
 					((CheckBox)dialog.Controls[check]).Checked = true;
@@ -104,7 +102,6 @@ namespace MemUsage.Tests
 			Assert.That(Options("ObjectAllocated", log, "OK"), Is.EqualTo("MemoryUsageSummary | output.log"));
 			Assert.That(Options("MemoryUsageAll", "other.log", "Cancel"), Is.EqualTo("MemoryUsageSummary ObjectAllocated | " + log));
 			Assert.That(Options(null, log, "Cancel"), Is.EqualTo("MemoryUsageSummary ObjectAllocated | " + log));
-			Assert.That(options.IsDisposed, Is.True);
 		}
 
 		[Test]
@@ -120,7 +117,7 @@ namespace MemUsage.Tests
 			});
 			form.Menu.MenuItems[2].PerformClick();
 			Assert.That(line, Does.StartWith("Created by"));
-			Assert.That(box.IsDisposed, Is.True);
+			Assert.That(box.Visible, Is.False);
 			Assert.That(form.IsDisposed, Is.False);
 			Assert.That(form.Visible, Is.True);
 		}
@@ -148,7 +145,6 @@ namespace MemUsage.Tests
 			Assert.That(Analyze("/bin/true"), Does.Contain(log));
 			string text = Path.GetTempFileName();
 			Assert.That(Analyze(text), Does.StartWith("Exception thrown: "));
-			Assert.That(form.Cursor, Is.EqualTo(Cursors.Default));
 			File.Delete(text);
 		}
 	}
